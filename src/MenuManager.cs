@@ -23,7 +23,8 @@ public class MenuManager : MonoBehaviour {
 		SELECTION_MENU,
 		WCKNOCKOUTS,
 		CAREER_MENU,
-		UNLOCK_CARD_MENU
+		UNLOCK_CARD_MENU,
+		NONE
 	}
 	public enum SubMenuState{
 	

@@ -1,0 +1,14 @@
+// Stands in for Simple Android Notifications' NotificationIcon: the material icons a
+// notification can show in the status bar.
+namespace Assets.SimpleAndroidNotifications
+{
+    public enum NotificationIcon
+    {
+        Bell,
+        Clock,
+        Event,
+        Heart,
+        Message,
+        Star
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Assets.SimpleAndroidNotifications;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh engine and the game's statics as at a first launch, and ends
+/// with no exception thrown inside a frame.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
+
+	static GameTest()
+	{
+		foreach (Type type in typeof(MenuManager).Assembly.GetTypes())
+		{
+			if (type.ContainsGenericParameters) continue;
+			RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!field.IsLiteral && !field.IsInitOnly) firstValues[field] = field.GetValue(null);
+		}
+	}
+
+	protected GameTest()
+	{
+		StandIn.Reset();
+		foreach (KeyValuePair<FieldInfo, object> first in firstValues)
+			first.Key.SetValue(null, first.Value is Array array ? array.Clone() : first.Value);
+		NotificationManager.Scheduled.Clear();
+	}
+
+	public void Dispose() { Assert.Empty(StandIn.Errors); }
+
+	/// <summary>The main scene as the host loads it, with a first frame run.</summary>
+	protected static void LoadMainScene(string playerName = "Bob")
+	{
+		if (playerName != null) PlayerPrefs.SetString("playerName", playerName);
+		StandIn.SceneLoaders["MainMenuScene"] = MainScene.Build;
+		MainScene.Build();
+		StandIn.Frame();
+	}
+
+	protected static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	protected static string Label(GameObject root, string name)
+	{
+		return FindChild(root.transform, name).GetComponent<UnityEngine.UI.Text>().text;
+	}
+
+	static Transform FindChild(Transform t, string name)
+	{
+		if (t.name == name) return t;
+		for (int i = 0; i < t.childCount; i++) { Transform found = FindChild(t.GetChild(i), name); if (found != null) return found; }
+		return null;
+	}
+}
