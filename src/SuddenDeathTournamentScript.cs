@@ -117,8 +117,8 @@ public class SuddenDeathTournamentScript : MonoBehaviour {
 					Destroy (transform.root.gameObject);
 				} else {
 					Debug.Log ("////nextButtonClicked2");
-					// Subscribes on every press with no matching unsubscribe, so the handler can
-					// run more than once.
+					// The handler is removed in OnDestroy, so the static event keeps no handler of
+					// a destroyed menu.
 					AlertDialogManager.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
 					AlertDialogManager.descriptionText = "you knockout all enemies, want to play again?";
 					AlertDialogManager.enableCloseButton = true;
@@ -138,4 +138,8 @@ public class SuddenDeathTournamentScript : MonoBehaviour {
         UFEBridgeScript.instance.mainMenuCalled();
         Destroy(transform.root.gameObject);
     }
+
+	void OnDestroy() {
+		AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
+	}
 }

@@ -245,8 +245,10 @@ public class UserProfileData : MonoBehaviour {
 			
 			status.text = "not enough Coins";
 			GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
-			// Throws if no object tagged "MainMenu" exists.
-			GameObject.FindGameObjectWithTag("MainMenu").GetComponent<MainMenuListener>().updateCoins();
+			if (GameObject.FindGameObjectWithTag("MainMenu") != null)
+			{
+				GameObject.FindGameObjectWithTag("MainMenu").GetComponent<MainMenuListener>().updateCoins();
+			}
 		}
 		Invoke("hideCoinStatusLabel",0.5f);
 	}

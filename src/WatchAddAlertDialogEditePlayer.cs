@@ -56,9 +56,7 @@ public class WatchAddAlertDialogEditePlayer :MonoBehaviour
     {
         // Cleared whenever the status refreshes; only the ad button sets it.
         GameConstants.CharacterUnlockButton = false;
-        // The 1 is appended as text, e.g. buttonNumber 3 reads key "TotalAdds31", while the next
-        // line reads "TotalAdds3".
-        TotalAdds.value = GameConstants.getAddNumber("TotalAdds" + UserProfileData.Share.buttonNumber + 1);
+        TotalAdds.value = GameConstants.getAddNumber("TotalAdds" + UserProfileData.Share.buttonNumber);
         // One ad is needed, so this shows 1 before watching and 0 after.
         NumberOfAdds.text = (1 - GameConstants.getAddNumber("TotalAdds" + UserProfileData.Share.buttonNumber)).ToString();
     }
