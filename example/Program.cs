@@ -45,6 +45,7 @@ public static class Program
 {
 	static readonly Assembly game = typeof(MenuManager).Assembly;
 	static GameObject made;
+	static readonly string[] sceneParts = { "UI", "BGMController", "Main Camera", "UFEBridge", "Callbacks", "MenuManager" };
 
 	public static void Main()
 	{
@@ -138,7 +139,7 @@ public static class Program
 			if (!root.activeInHierarchy) continue;
 			List<string> scripts = Tree(root).Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
 				.Select(c => c.GetType()).Where(t => t.Assembly == game).Select(t => t.Name).Distinct().ToList();
-			if (scripts.Count == 0) continue;
+			if (scripts.Count == 0 || sceneParts.Contains(root.name)) continue;
 			Console.WriteLine(root.name + " [" + string.Join(", ", scripts) + "]");
 			foreach (GameObject go in Tree(root))
 			{
