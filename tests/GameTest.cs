@@ -1,7 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Assets.SimpleAndroidNotifications;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -23,16 +23,19 @@ public abstract class GameTest : IDisposable
 			if (type.ContainsGenericParameters) continue;
 			RuntimeHelpers.RunClassConstructor(type.TypeHandle);
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!field.IsLiteral && !field.IsInitOnly) firstValues[field] = field.GetValue(null);
+				if (!field.IsLiteral) firstValues[field] = field.GetValue(null);
 		}
 	}
 
+	/// <summary>Statics back to their first values; the game's static lists all start empty.</summary>
 	protected GameTest()
 	{
 		StandIn.Reset();
 		foreach (KeyValuePair<FieldInfo, object> first in firstValues)
-			first.Key.SetValue(null, first.Value is Array array ? array.Clone() : first.Value);
-		NotificationManager.Scheduled.Clear();
+		{
+			if (first.Value is IList list && !(list is Array)) list.Clear();
+			if (!first.Key.IsInitOnly) first.Key.SetValue(null, first.Value is Array array ? array.Clone() : first.Value);
+		}
 	}
 
 	public void Dispose() { Assert.Empty(StandIn.Errors); }
