@@ -409,7 +409,8 @@ public class BehaviourTests : GameTest
 		StandIn.Frame();
 		Assert.True(menu.player.activeSelf);
 
-		Transform hips = Make<EnemyInstantiationScript>().transform.Find("mixamorig:Hips");
+		Transform hips = Make<EnemyInstantiationScript>().transform.GetChild(0);
+		Assert.Equal("mixamorig:Hips", hips.name);
 		Assert.NotNull(hips.GetComponent<Animator>());
 		Assert.Equal(1.142179f, hips.localPosition.y, 4);
 

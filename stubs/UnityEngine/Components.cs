@@ -22,15 +22,11 @@ namespace UnityEngine
 		/// <summary>Stand-in only: the state last given to Play.</summary>
 		public string playedState;
 		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0; }
 		public void Play(string stateName) { playedState = stateName; }
 	}
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public bool loop;
-		public float volume = 1;
 		public bool isPlaying { get; private set; }
 		/// <summary>Stand-in only: the clips given to PlayOneShot.</summary>
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
@@ -106,7 +102,6 @@ namespace UnityEngine
 		public byte[] bytes { get; } = new byte[0];
 		public string error { get; }
 		public bool isDone { get { return true; } }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public override bool keepWaiting { get { return !isDone; } }
 
 		public WWW(string url)

@@ -298,8 +298,6 @@ namespace UnityEngine
 		{
 			invokes.Add(new Invocation { target = target, method = method, due = Time.time + time });
 		}
-		internal static void CancelInvokes(MonoBehaviour target) { invokes.RemoveAll(i => i.target == target); }
-		internal static bool IsInvoking(MonoBehaviour target, string method) { return invokes.Exists(i => i.target == target && i.method == method); }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{

@@ -11,21 +11,18 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float dt)
 		{
 			frameCount++;
 			unscaledDeltaTime = dt;
-			unscaledTime += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
 	}
 
 	public static class Debug
@@ -53,7 +50,7 @@ namespace UnityEngine
 						string[] part = line.Split('\t');
 						if (part.Length != 3) continue;
 						string key = Uri.UnescapeDataString(part[1]), text = Uri.UnescapeDataString(part[2]);
-						values[key] = part[0] == "i" ? int.Parse(text) : part[0] == "f" ? float.Parse(text, System.Globalization.CultureInfo.InvariantCulture) : (object)text;
+						values[key] = part[0] == "i" ? int.Parse(text) : (object)text;
 					}
 				return values;
 			}
@@ -62,15 +59,10 @@ namespace UnityEngine
 		internal static void ResetMemory() { values = new Dictionary<string, object>(); }
 
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 
@@ -79,9 +71,8 @@ namespace UnityEngine
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
-				string kind = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-				string text = pair.Value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : pair.Value.ToString();
-				lines.Add(kind + "\t" + Uri.EscapeDataString(pair.Key) + "\t" + Uri.EscapeDataString(text));
+				string kind = pair.Value is int ? "i" : "s";
+				lines.Add(kind + "\t" + Uri.EscapeDataString(pair.Key) + "\t" + Uri.EscapeDataString(pair.Value.ToString()));
 			}
 			File.WriteAllLines(FileName, lines);
 		}
@@ -92,8 +83,6 @@ namespace UnityEngine
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
 	}
 
 	public static class Application
@@ -102,7 +91,6 @@ namespace UnityEngine
 		public static string loadedLevelName = "MainMenuScene";
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
-		public static bool isPlaying { get { return true; } }
 
 		public static void OpenURL(string url)
 		{
@@ -110,7 +98,6 @@ namespace UnityEngine
 			StandIn.OpenedUrls.Add(url);
 		}
 		public static void Quit() { Console.WriteLine("Application.Quit"); }
-		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
 
 		internal static void Reset()
@@ -121,7 +108,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, LeftShift, RightShift, LeftControl, RightControl, Q, E }
+	public enum KeyCode { None, Escape, LeftShift, RightShift, LeftControl, RightControl, Q, E }
 
 	public static class Input
 	{
@@ -152,7 +139,7 @@ namespace UnityEngine
 		public static int height = 720;
 	}
 
-	public enum CursorLockMode { None, Locked, Confined }
+	public enum CursorLockMode { None, Locked }
 
 	public static class Cursor
 	{
@@ -162,16 +149,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-	}
-
 	/// <summary>A load keeps the DontDestroyOnLoad objects, destroys the rest at the end of the frame and runs the host's loader for that scene.</summary>
 	public static class SceneManager
 	{
-		public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { Engine.RequestScene(sceneName); return new AsyncOperation(); }
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName }; }
 	}
 }

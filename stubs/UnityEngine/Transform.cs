@@ -22,17 +22,11 @@ namespace UnityEngine
 				if (value != null) value.children.Add(this);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string n)
-		{
-			foreach (Transform child in children) if (child.name == n) return child;
-			return null;
-		}
 
-		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
+		Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 
 		public Vector3 position
 		{

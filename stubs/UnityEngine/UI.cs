@@ -43,6 +43,5 @@ namespace UnityEngine.UI
 	public class ScrollRect : Behaviour
 	{
 		public float horizontalNormalizedPosition;
-		public float verticalNormalizedPosition;
 	}
 }
