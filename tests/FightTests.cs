@@ -7,15 +7,6 @@ using Xunit;
 
 public class FightTests : GameTest
 {
-	static T Open<T>(System.Action click) where T : Object
-	{
-		click();
-		StandIn.Frame();
-		T opened = Live<T>();
-		Assert.NotNull(opened);
-		return opened;
-	}
-
 	static T Make<T>(string prefab) where T : Component
 	{
 		return ((GameObject)Object.Instantiate(Resources.Load(prefab))).GetComponent<T>();

@@ -51,6 +51,16 @@ public abstract class GameTest : IDisposable
 
 	protected static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
+	/// <summary>Clicks, runs a frame, and returns the screen the click opened.</summary>
+	protected static T Open<T>(Action click) where T : UnityEngine.Object
+	{
+		click();
+		StandIn.Frame();
+		T opened = Live<T>();
+		Assert.NotNull(opened);
+		return opened;
+	}
+
 	protected static string Label(GameObject root, string name)
 	{
 		return FindChild(root.transform, name).GetComponent<UnityEngine.UI.Text>().text;

@@ -22,15 +22,6 @@ public class MenuTests : GameTest
 		Assert.Equal("Bob", HeaderMenuListener.Share.playerName.text);
 	}
 
-	static T Open<T>(System.Action click) where T : Object
-	{
-		click();
-		StandIn.Frame();
-		T opened = Live<T>();
-		Assert.NotNull(opened);
-		return opened;
-	}
-
 	static UserProfileData OpenProfile()
 	{
 		LoadMainScene();
