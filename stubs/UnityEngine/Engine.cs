@@ -18,7 +18,7 @@ namespace UnityEngine
 
 		public static void Frame(float dt = 0.02f) { Engine.Frame(dt); }
 		public static void Run(float seconds) { for (float t = 0; t < seconds - 0.0001f; t += 0.02f) Engine.Frame(0.02f); }
-		public static void NextFrame(Action action) { Engine.nextFrame.Add(action); }
+		internal static void NextFrame(Action action) { Engine.nextFrame.Add(action); }
 		public static void BindFields(GameObject root) { Resources.Bind(root); }
 		public static List<GameObject> Roots
 		{
