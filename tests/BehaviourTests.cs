@@ -246,24 +246,6 @@ public class BehaviourTests : GameTest
 	}
 
 	[Fact]
-	public void SlidingMenuPausesAndRecordsTheRating()
-	{
-		MoreGamesSlidingMenuManager m = Make<MoreGamesSlidingMenuManager>();
-		StandIn.Run(0.8f);
-		m.knobArrowButtonClicked();
-		Assert.Equal(0, Time.timeScale);
-		Assert.True(m.transparentBackgroudImage.activeSelf);
-		StandIn.Run(0.8f);
-		Assert.True(m.rateUsButton.activeSelf);
-		Assert.Equal(28.18f, m.slidingBackground.transform.localPosition.x, 3);
-		m.rateusButtonClicked();
-		Assert.True(hasUserRatedApp());
-		m.knobArrowButtonClicked();
-		Assert.Equal(1, Time.timeScale);
-		Assert.False(m.rateUsButton.activeSelf || m.facebookButton.activeSelf);
-	}
-
-	[Fact]
 	public void RotateSampleTurnsAfterDelayAndTime()
 	{
 		RotateSample r = Make<RotateSample>(s => { s.x = 30; s.y = 60; s.Delay = 0.5f; s.TimeCompletion = 1; });

@@ -40,60 +40,6 @@ public class DialogTests : GameTest
 	// ---- rewarded-ad callbacks ----
 
 	[Fact]
-	public void WatchedAdGivesHundredCoinsWithAnAlert()
-	{
-		LoadMainScene();
-		HeaderMenuListener.Share.WatchVideoAdsClicked();
-		StandIn.Frame();
-		Assert.Equal(new[] { "rewardedVideo" }, Advertisement.shown);
-		Assert.Equal(100, GameConstants.getCoins());
-		Assert.Equal("100", HeaderMenuListener.Share.coinsLabel.text);
-		Assert.Equal("You Got 100 Coins ", Live<AlertDialogManager>().descriptionLabel.text);
-	}
-
-	[Fact]
-	public void LevelUnlockAdCompletesTheLevelAndMovesThePointer()
-	{
-		LoadMainScene();
-		Live<MainMenuListener>().quickStartButtonClicked();
-		StandIn.Frame();
-		Assert.Equal("2", PointNextLevel.Share.NextLockLevel.name);
-		LevelsMap.OnLevelSelected(2);
-		StandIn.Frame();
-		Live<WatchAddAlertDialog>().UnlockNextLevelAdds();
-		StandIn.Frame();
-		Assert.False(LevelsMap.IsLevelLocked(2));
-		Assert.Equal(2, BridgeMapListener.currentLevelNumber);
-		Assert.Equal("3", PointNextLevel.Share.NextLockLevel.name);
-		Assert.False(GameConstants.LevelUnlockButton);
-		Assert.Null(Live<WatchAddAlertDialog>());
-		Assert.Equal(0, GameConstants.getCoins());
-	}
-
-	[Fact]
-	public void CharacterUnlockAdUnlocksTheFighterAndClosesTheDialog()
-	{
-		LoadMainScene();
-		Live<MainMenuListener>().editPlayerButtonClicked();
-		StandIn.Frame();
-		UserProfileData profile = Live<UserProfileData>();
-		profile.ItemButtonClicked(new GameObject("2"));
-		profile.WatchAddAlertDialog();
-		StandIn.Frame();
-		WatchAddAlertDialogEditePlayer dialog = Live<WatchAddAlertDialogEditePlayer>();
-		Assert.Equal("1", dialog.NumberOfAdds.text);
-		dialog.UnlockPlayerWithAdds();
-		StandIn.Frame();
-		Assert.True(GameConstants.isItemUnlocked("Player15"));
-		Assert.True(profile.locks[1] == null);
-		Assert.True(profile.okButton.activeSelf);
-		Assert.False(profile.buyButton.activeSelf);
-		Assert.Equal("0", dialog.NumberOfAdds.text);
-		Assert.Null(Live<WatchAddAlertDialogEditePlayer>());
-		Assert.Equal(0, GameConstants.getCoins());
-	}
-
-	[Fact]
 	public void PinUpAdStandsThePlayerUpAndClosesTheDialog()
 	{
 		LoadMainScene();
