@@ -6,8 +6,6 @@ using UnityEngine;
 namespace Assets.Plugins.SmartLevelsMap.Scripts
 {
 	public class LevelsMap : MonoBehaviour {
-		public const int Count = 50;
-
 		public static LevelsMap _instance;
 
 		// Raised by a tap on a level (OnLevelSelected).

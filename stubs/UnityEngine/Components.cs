@@ -38,7 +38,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material shared, own;
-		public bool enabled = true;
 		public Material sharedMaterial { get { return shared ?? (shared = new Material()); } set { shared = value; } }
 		public Material material { get { return own ?? (own = (Material)Object.Instantiate(sharedMaterial)); } set { own = value; } }
 	}
@@ -65,14 +64,12 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		byte[] data = new byte[0];
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-		/// <summary>Keeps the image's bytes; a PNG's header gives the size.</summary>
+		/// <summary>A PNG's header gives the size.</summary>
 		public bool LoadImage(byte[] bytes)
 		{
 			if (bytes == null || bytes.Length == 0) return false;
-			data = bytes;
 			if (bytes.Length >= 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G')
 			{
 				width = bytes[16] << 24 | bytes[17] << 16 | bytes[18] << 8 | bytes[19];
@@ -80,7 +77,6 @@ namespace UnityEngine
 			}
 			return true;
 		}
-		public byte[] GetRawTextureData() { return data; }
 	}
 
 	public class Sprite : Object { }
@@ -94,25 +90,22 @@ namespace UnityEngine
 		public string text { get; }
 	}
 
-	/// <summary>Downloads its URL (file:// or http://) when made; a failure leaves error set and no bytes.</summary>
+	/// <summary>Downloads its URL (file:// or http://) when made; a failure is logged and leaves no bytes.</summary>
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		public string url { get; }
 		public byte[] bytes { get; } = new byte[0];
-		public string error { get; }
 		public bool isDone { get { return true; } }
 		public override bool keepWaiting { get { return !isDone; } }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				Uri uri = new Uri(url);
 				bytes = uri.IsFile ? File.ReadAllBytes(uri.LocalPath) : client.GetByteArrayAsync(uri).GetAwaiter().GetResult();
 			}
-			catch (Exception e) { error = e.Message; }
+			catch (Exception e) { Debug.LogError("WWW " + url + ": " + e.Message); }
 		}
 
 		public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(bytes); }

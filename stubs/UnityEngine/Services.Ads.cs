@@ -15,7 +15,7 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static bool isInitialized { get; private set; }
+		static bool isInitialized;
 		/// <summary>Stand-in only: a test makes no ad ready.</summary>
 		public static bool noneReady;
 		/// <summary>Stand-in only: the placements shown, in order.</summary>
