@@ -63,14 +63,15 @@ public static class Program
 			{
 				switch (words[0])
 				{
-					case "quit": return;
+					case "quit": PlayerPrefs.Save(); return;
 					case "show": break;
 					case "wait": StandIn.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
 					case "win": UFE.EndBattle(1); break;
 					case "lose": UFE.EndBattle(2); break;
 					case "click": Click(words[1], words[2].Split(' ', 2)); break;
 					case "type": TypeText(words[1], words.Length > 2 ? words[2] : string.Empty); break;
-					default: Console.WriteLine("commands: click <Component> <method> [arg], type <Component>.<field> <text>, wait <seconds>, win, lose, show, quit"); continue;
+					case "add": Add(line.Trim().Substring(4).Split(';')); break;
+					default: Console.WriteLine("commands: click <Component> <method> [arg], type <Component>.<field> <text>, wait <seconds>, win, lose, show, add <line>[; <line>...], quit"); continue;
 				}
 			}
 			catch (Exception e)
@@ -81,6 +82,14 @@ public static class Program
 			StandIn.Frame();
 			Show();
 		}
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>Places the objects of a view (text prefab lines) in the scene, as a scene holding them would; named after its first component.</summary>
+	static void Add(string[] lines)
+	{
+		string name = lines.SelectMany(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1)).FirstOrDefault(w => char.IsLetter(w[0])) ?? "GameObject";
+		StandIn.Place(name, lines);
 	}
 
 	static Component Live(string typeName)
@@ -103,15 +112,19 @@ public static class Program
 		made = null;
 	}
 
-	/// <summary>The argument as the button would pass it: a number, a flag, a text, a GameObject of that name, or a field of the component.</summary>
+	/// <summary>
+	/// The argument as the button would pass it: a number, a flag, a GameObject of that name, or a field
+	/// of the component of the parameter's type; never free text, so no store answer can be faked.
+	/// </summary>
 	static object Convert(Component target, Type type, string arg)
 	{
 		if (type == typeof(int)) return int.Parse(arg);
 		if (type == typeof(float)) return float.Parse(arg, CultureInfo.InvariantCulture);
 		if (type == typeof(bool)) return bool.Parse(arg);
-		if (type == typeof(string)) return arg;
 		if (type == typeof(GameObject)) return GameObject.Find(arg) ?? (made = new GameObject(arg));
-		return target.GetType().GetField(arg)?.GetValue(target) ?? throw new Exception("No field " + arg + " of type " + type.Name);
+		FieldInfo field = target.GetType().GetField(arg);
+		if (field == null || !type.IsAssignableFrom(field.FieldType)) throw new Exception("No field " + arg + " of type " + type.Name);
+		return field.GetValue(target);
 	}
 
 	static void TypeText(string target, string text)

@@ -20,6 +20,8 @@ namespace UnityEngine
 		public static void Run(float seconds) { for (float t = 0; t < seconds - 0.0001f; t += 0.02f) Engine.Frame(0.02f); }
 		internal static void NextFrame(Action action) { Engine.nextFrame.Add(action); }
 		public static void BindFields(GameObject root) { Resources.Bind(root); }
+		/// <summary>Places a view given in the text prefab format in the scene: built and bound as a prefab, then woken.</summary>
+		public static GameObject Place(string name, string[] lines) { return Engine.Place(Resources.BuildPrefab(name, lines)); }
 		public static List<GameObject> Roots
 		{
 			get { return Engine.Live().FindAll(go => go.transform.parent == null); }
@@ -193,9 +195,15 @@ namespace UnityEngine
 			clone.name = source.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
-			foreach (GameObject go in Subtree(clone)) Register(go);
-			Activated(clone);
+			Place(clone);
 			return map[original];
+		}
+
+		internal static GameObject Place(GameObject root)
+		{
+			foreach (GameObject go in Subtree(root)) Register(go);
+			Activated(root);
+			return root;
 		}
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)

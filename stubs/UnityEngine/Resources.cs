@@ -59,7 +59,7 @@ namespace UnityEngine
 			return asset;
 		}
 
-		static GameObject BuildPrefab(string name, string[] lines)
+		internal static GameObject BuildPrefab(string name, string[] lines)
 		{
 			Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
 			GameObject root = new GameObject(name, false);
@@ -111,7 +111,8 @@ namespace UnityEngine
 		/// <summary>
 		/// Binds each still-null public field of the game's components under root: to the object of
 		/// the field's name (its GameObject, or its component of the field's type, added if missing),
-		/// an array to that object's children, anything else to a new blank child or a blank asset.
+		/// an array to that object's children, anything else to a new blank child or a blank asset (an
+		/// array of assets to one blank asset).
 		/// </summary>
 		internal static void Bind(GameObject root)
 		{
@@ -144,8 +145,15 @@ namespace UnityEngine
 						}
 						f.SetValue(c, Part(match, t, queue));
 					}
-					else if (typeof(Object).IsAssignableFrom(t) && !t.IsArray)
+					else if (typeof(Object).IsAssignableFrom(t))
 						f.SetValue(c, BlankAsset(t, f.Name));
+					else if (t.IsArray && typeof(Object).IsAssignableFrom(t.GetElementType()) && t.GetElementType() != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t.GetElementType()))
+					{
+						// Missing art: an array of assets gets one blank asset.
+						Array items = Array.CreateInstance(t.GetElementType(), 1);
+						items.SetValue(BlankAsset(t.GetElementType(), f.Name), 0);
+						f.SetValue(c, items);
+					}
 				}
 			}
 		}

@@ -8,7 +8,9 @@ namespace UnityEngine.UI
 
 	public class Text : Graphic
 	{
-		public string text = string.Empty;
+		string value = string.Empty;
+		/// <summary>Null reads back as empty, as in Unity.</summary>
+		public string text { get { return value; } set { this.value = value ?? string.Empty; } }
 		public int fontSize = 14;
 		public Font font;
 	}
@@ -35,7 +37,8 @@ namespace UnityEngine.UI
 
 	public class InputField : Behaviour
 	{
-		public string text = string.Empty;
+		string value = string.Empty;
+		public string text { get { return value; } set { this.value = value ?? string.Empty; } }
 	}
 
 	public class Button : Behaviour { }
