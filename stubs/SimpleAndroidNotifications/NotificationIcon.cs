@@ -4,11 +4,6 @@ namespace Assets.SimpleAndroidNotifications
 {
     public enum NotificationIcon
     {
-        Bell,
-        Clock,
-        Event,
-        Heart,
-        Message,
-        Star
+        Bell
     }
 }

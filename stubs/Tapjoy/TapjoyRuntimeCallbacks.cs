@@ -1,11 +1,9 @@
 // Stands in for the Tapjoy plug-in's TapjoyUnity.TapjoyRuntimeCallbacks, the callbacks a game
-// overrides; the stand-in knows no user.
+// overrides.
 namespace TapjoyUnity
 {
-	public class TapjoyRuntimeCallbacks {
+	public abstract class TapjoyRuntimeCallbacks {
 
-		public virtual string GetFyberUserId() {
-			return null;
-		}
+		public abstract string GetFyberUserId();
 	}
 }

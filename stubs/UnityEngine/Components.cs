@@ -37,15 +37,13 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material shared, own;
+		Material shared;
 		public Material sharedMaterial { get { return shared ?? (shared = new Material()); } set { shared = value; } }
-		public Material material { get { return own ?? (own = (Material)Object.Instantiate(sharedMaterial)); } set { own = value; } }
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class Material : Object
@@ -60,7 +58,7 @@ namespace UnityEngine
 		public int width, height;
 	}
 
-	public enum TextureFormat { RGBA32, ARGB32, RGB24, DXT1, DXT5 }
+	public enum TextureFormat { DXT1 }
 
 	public class Texture2D : Texture
 	{
@@ -95,8 +93,8 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public byte[] bytes { get; } = new byte[0];
-		public bool isDone { get { return true; } }
-		public override bool keepWaiting { get { return !isDone; } }
+		// The download is done when the constructor returns.
+		public override bool keepWaiting { get { return false; } }
 
 		public WWW(string url)
 		{
@@ -116,7 +114,7 @@ namespace UnityEngine
 	/// A stand-in Android device for the JNI calls the game makes: UnityPlayer.currentActivity,
 	/// getPackageManager, getInstalledPackages (StandIn.InstalledPackages), size, get and packageName.
 	/// </summary>
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		readonly string kind;
 		readonly object value;
@@ -144,8 +142,6 @@ namespace UnityEngine
 			if (kind == "PackageInfo" && fieldName == "packageName") return (T)value;
 			throw new Exception("No field " + fieldName + " on " + kind);
 		}
-
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

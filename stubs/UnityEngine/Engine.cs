@@ -16,7 +16,7 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by lifecycle messages, Invokes and coroutines (Unity logs and goes on).</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
 
-		public static void Frame(float dt = 0.02f) { Engine.Frame(dt); }
+		public static void Frame() { Engine.Frame(0.02f); }
 		public static void Run(float seconds) { for (float t = 0; t < seconds - 0.0001f; t += 0.02f) Engine.Frame(0.02f); }
 		internal static void NextFrame(Action action) { Engine.nextFrame.Add(action); }
 		public static void BindFields(GameObject root) { Resources.Bind(root); }
@@ -55,7 +55,7 @@ namespace UnityEngine
 		internal static readonly List<Action> nextFrame = new List<Action>();
 		static string pendingScene;
 
-		class Invocation { public MonoBehaviour target; public string method; public float due; public Object destroyTarget; }
+		class Invocation { public MonoBehaviour target; public string method; public float due; }
 
 		internal static void Reset()
 		{
@@ -134,10 +134,9 @@ namespace UnityEngine
 		}
 
 		// ---- destroy ----
-		internal static void Destroy(Object obj, float t)
+		internal static void Destroy(Object obj)
 		{
 			if (obj == null) return;
-			if (t > 0) { invokes.Add(new Invocation { destroyTarget = obj, due = Time.time + t }); return; }
 			GameObject go = obj as GameObject;
 			Component comp = obj as Component;
 			if ((go != null && !go.inScene) || (comp != null && !comp.go.inScene) || (go == null && comp == null))
@@ -230,13 +229,13 @@ namespace UnityEngine
 
 		static readonly Assembly engineAssembly = typeof(Engine).Assembly;
 
-		// Unity copies the serialized fields (public or [SerializeField]); engine components copy their state.
+		// Unity copies the serialized (public) fields; engine components copy their state.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (t.Assembly != engineAssembly && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (t.Assembly != engineAssembly && !f.IsPublic) continue;
 					if (f.IsInitOnly) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
@@ -257,20 +256,20 @@ namespace UnityEngine
 		// ---- messages ----
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		internal static MethodInfo FindMethod(Type type, string name, bool withArgument)
+		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			if (methods.TryGetValue((type, name + withArgument), out MethodInfo cached)) return cached;
+			if (methods.TryGetValue((type, name), out MethodInfo cached)) return cached;
 			MethodInfo found = null;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && m.GetParameters().Length <= (withArgument ? 1 : 0) && (found == null || m.GetParameters().Length > 0)) found = m;
-			methods[(type, name + withArgument)] = found;
+					if (m.Name == name && m.GetParameters().Length == 0) found = m;
+			methods[(type, name)] = found;
 			return found;
 		}
 
 		static bool Call(Component c, string name)
 		{
-			MethodInfo m = FindMethod(c.GetType(), name, false);
+			MethodInfo m = FindMethod(c.GetType(), name);
 			if (m == null) return false;
 			Run(() => m.Invoke(c, null));
 			return true;
@@ -287,16 +286,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void SendMessage(GameObject go, string name, object value, bool withArgument)
+		internal static void SendMessage(GameObject go, string name)
 		{
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
 			{
-				MethodInfo m = FindMethod(c.GetType(), name, withArgument);
+				MethodInfo m = FindMethod(c.GetType(), name);
 				if (m == null) continue;
 				received = true;
-				object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
-				Run(() => m.Invoke(c, args));
+				Run(() => m.Invoke(c, null));
 			}
 			if (!received) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
@@ -309,8 +307,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { owner = owner };
-			co.stack.Push(routine);
+			Coroutine co = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(co);
 			co.Step();
 			return co;
@@ -342,10 +339,9 @@ namespace UnityEngine
 			foreach (Invocation inv in invokes.FindAll(i => i.due <= Time.time + 0.00001f))
 			{
 				invokes.Remove(inv);
-				if (inv.destroyTarget != null) Destroy(inv.destroyTarget, 0);
-				else if (!inv.target.destroyed)
+				if (!inv.target.destroyed)
 				{
-					MethodInfo m = FindMethod(inv.target.GetType(), inv.method, false);
+					MethodInfo m = FindMethod(inv.target.GetType(), inv.method);
 					if (m == null) Debug.LogError("Trying to Invoke method: " + inv.target.GetType().Name + "." + inv.method + " couldn't be called.");
 					else Run(() => m.Invoke(inv.target, null));
 				}
@@ -388,7 +384,7 @@ namespace UnityEngine
 	public class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal bool done;
 		internal int startFrame = Time.frameCount;
 		object waiting;
@@ -397,23 +393,15 @@ namespace UnityEngine
 		internal bool Ready()
 		{
 			if (waiting is CustomYieldInstruction cy) return !cy.keepWaiting;
-			if (waiting is Coroutine co) return co.done;
 			return Time.time + 0.00001f >= resumeAt;
 		}
 
 		internal void Step()
 		{
-			while (stack.Count > 0)
-			{
-				IEnumerator top = stack.Peek();
-				if (!top.MoveNext()) { stack.Pop(); continue; }
-				waiting = top.Current;
-				resumeAt = waiting is WaitForSeconds w ? Time.time + w.seconds : 0;
-				if (waiting is IEnumerator nested) { stack.Push(nested); continue; }
-				startFrame = Time.frameCount;
-				return;
-			}
-			done = true;
+			if (!routine.MoveNext()) { done = true; return; }
+			waiting = routine.Current;
+			resumeAt = waiting is WaitForSeconds w ? Time.time + w.seconds : 0;
+			startFrame = Time.frameCount;
 		}
 	}
 

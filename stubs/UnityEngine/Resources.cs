@@ -20,7 +20,7 @@ namespace UnityEngine
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-		public static Object Load(string path, Type type)
+		static Object Load(string path, Type type)
 		{
 			string key = type.FullName + ":" + path;
 			if (cache.TryGetValue(key, out Object cached)) return cached;
@@ -29,20 +29,15 @@ namespace UnityEngine
 			string name = Path.GetFileName(path);
 			if (type == typeof(TextAsset))
 				loaded = File.Exists(file + ".txt") ? new TextAsset(File.ReadAllText(file + ".txt")) { name = name } : null;
-			else if (File.Exists(file + ".prefab") && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
-			{
-				GameObject prefab = BuildPrefab(name, File.ReadAllLines(file + ".prefab"));
-				loaded = type == typeof(Object) || type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
-			}
-			else if (type == typeof(Object) || type == typeof(GameObject))
+			else if (type == typeof(Object) && File.Exists(file + ".prefab"))
+				loaded = BuildPrefab(name, File.ReadAllLines(file + ".prefab"));
+			else if (type == typeof(Object))
 			{
 				// Missing model: an empty object carrying an Animator.
 				GameObject blank = new GameObject(name, false);
 				blank.AddComponent(typeof(Animator));
 				loaded = blank;
 			}
-			else if (typeof(Component).IsAssignableFrom(type))
-				loaded = new GameObject(name, false).AddComponent(type);
 			else
 				loaded = BlankAsset(type, name);
 			cache[key] = loaded;
@@ -51,10 +46,7 @@ namespace UnityEngine
 
 		static Object BlankAsset(Type type, string name)
 		{
-			Object asset;
-			if (type == typeof(Texture2D)) asset = new Texture2D(4, 4);
-			else if (type.IsAbstract || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
-			else asset = (Object)Activator.CreateInstance(type, true);
+			Object asset = (Object)Activator.CreateInstance(type, true);
 			asset.name = name;
 			return asset;
 		}

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
 {
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Failed, Finished }
 
 	public class ShowOptions
 	{
@@ -46,18 +46,15 @@ namespace UnityEngine.Advertisements
 
 namespace UnityEngine.Analytics
 {
-	public enum AnalyticsResult { Ok }
-
 	public static class Analytics
 	{
 		/// <summary>Stand-in only: the events sent, in order.</summary>
 		public static readonly List<KeyValuePair<string, IDictionary<string, object>>> sentEvents = new List<KeyValuePair<string, IDictionary<string, object>>>();
 
-		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
 		{
 			sentEvents.Add(new KeyValuePair<string, IDictionary<string, object>>(customEventName, eventData));
 			Debug.Log("Analytics: " + customEventName + " " + string.Join(", ", eventData ?? new Dictionary<string, object>()));
-			return AnalyticsResult.Ok;
 		}
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
@@ -78,7 +77,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, Android, IPhonePlayer, LinuxEditor, WindowsEditor }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public class AsyncOperation : YieldInstruction
@@ -108,7 +107,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, LeftShift, RightShift, LeftControl, RightControl, Q, E }
+	public enum KeyCode { Escape, LeftShift, RightShift, LeftControl, RightControl, Q, E }
 
 	public static class Input
 	{

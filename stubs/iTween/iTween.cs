@@ -1,6 +1,6 @@
 // Stands in for iTween, the tweening plug-in. There are no in-between frames: after `time`
 // (+ `delay`) seconds the target stands in its end state and `oncomplete` is sent to
-// `oncompletetarget` (default the target). Other keys (easetype, looptype, ...) are ignored.
+// `oncompletetarget`. Other keys (easetype, looptype, ...) are ignored.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -27,22 +27,22 @@ public class iTween : MonoBehaviour {
 		return hash;
 	}
 
-	// Keys x, y, z or position; localPosition with islocal.
+	// Keys x, y, z; localPosition with islocal.
 	public static void MoveTo(GameObject target, Hashtable args) {
 		Launch(target, args, Kind.Move);
 	}
 
-	// Euler angles from keys x, y, z or rotation; local ones with islocal.
+	// Euler angles from keys x, y, z.
 	public static void RotateTo(GameObject target, Hashtable args) {
 		Launch(target, args, Kind.Rotate);
 	}
 
-	// Starts at the scale from keys x, y, z or scale and ends back at the object's own scale.
+	// Starts at the scale from keys x, y, z and ends back at the object's own scale.
 	public static void ScaleFrom(GameObject target, Hashtable args) {
 		Launch(target, args, Kind.Scale);
 	}
 
-	// Key alpha: of the object's Image, Text, SpriteRenderer or Renderer material colour.
+	// Key alpha: of the object's Image colour.
 	public static void FadeTo(GameObject target, Hashtable args) {
 		Launch(target, args, Kind.Fade);
 	}
@@ -55,7 +55,7 @@ public class iTween : MonoBehaviour {
 		tween.unscaled = tween.args["ignoretimescale"] is bool && (bool)tween.args["ignoretimescale"];
 		if (kind == Kind.Scale) {
 			tween.ownScale = target.transform.localScale;
-			target.transform.localScale = tween.Axes(tween.ownScale, "scale");
+			target.transform.localScale = tween.Axes(tween.ownScale);
 		}
 		if (tween.remaining <= 0) {
 			tween.Finish();
@@ -74,21 +74,16 @@ public class iTween : MonoBehaviour {
 
 	void Finish() {
 		done = true;
-		bool local = args["islocal"] is bool && (bool)args["islocal"];
 		switch (kind) {
 		case Kind.Move:
-			if (local) {
-				transform.localPosition = Axes(transform.localPosition, "position");
+			if (args["islocal"] is bool && (bool)args["islocal"]) {
+				transform.localPosition = Axes(transform.localPosition);
 			} else {
-				transform.position = Axes(transform.position, "position");
+				transform.position = Axes(transform.position);
 			}
 			break;
 		case Kind.Rotate:
-			if (local) {
-				transform.localEulerAngles = Axes(transform.localEulerAngles, "rotation");
-			} else {
-				transform.eulerAngles = Axes(transform.eulerAngles, "rotation");
-			}
+			transform.eulerAngles = Axes(transform.eulerAngles);
 			break;
 		case Kind.Scale:
 			transform.localScale = ownScale;
@@ -99,11 +94,7 @@ public class iTween : MonoBehaviour {
 		}
 		Destroy(this);
 		if (args["oncomplete"] is string) {
-			GameObject receiver = args["oncompletetarget"] as GameObject;
-			if (receiver == null) {
-				receiver = gameObject;
-			}
-			receiver.SendMessage((string)args["oncomplete"]);
+			((GameObject)args["oncompletetarget"]).SendMessage((string)args["oncomplete"]);
 		}
 	}
 
@@ -111,11 +102,8 @@ public class iTween : MonoBehaviour {
 		return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise;
 	}
 
-	// The whole vector of key `whole` if given, then each of the given axes x, y, z.
-	Vector3 Axes(Vector3 v, string whole) {
-		if (args[whole] is Vector3) {
-			v = (Vector3)args[whole];
-		}
+	// Each of the given axes x, y, z.
+	Vector3 Axes(Vector3 v) {
 		v.x = Number("x", v.x);
 		v.y = Number("y", v.y);
 		v.z = Number("z", v.z);
@@ -126,19 +114,6 @@ public class iTween : MonoBehaviour {
 		Image image = GetComponent<Image>();
 		if (image != null) {
 			image.color = WithAlpha(image.color, alpha);
-		}
-		Text text = GetComponent<Text>();
-		if (text != null) {
-			text.color = WithAlpha(text.color, alpha);
-		}
-		SpriteRenderer sprite = GetComponent<SpriteRenderer>();
-		if (sprite != null) {
-			sprite.color = WithAlpha(sprite.color, alpha);
-		} else {
-			Renderer renderer = GetComponent<Renderer>();
-			if (renderer != null) {
-				renderer.material.color = WithAlpha(renderer.material.color, alpha);
-			}
 		}
 	}
 
