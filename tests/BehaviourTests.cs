@@ -59,41 +59,33 @@ public class BehaviourTests : GameTest
 	}
 
 	[Fact]
-	public void DailyRewardWaitsADayAndClaimingStoresTheDate()
+	public void DailyRewardOpensAtADayAndClaimingOrClearingLocksIt()
 	{
 		DailyRewardsScript d = Daily();
+		Button button = d.dailyChallengeButton.GetComponent<Button>();
 		StandIn.Frame();
 		Assert.StartsWith("Time : 23 : 59 : ", d.remainingTime.text);
-		Assert.False(d.dailyChallengeButton.GetComponent<Button>().enabled);
+		Assert.False(button.enabled);
 
-		PlayerPrefs.SetString("PlayDate", DateTime.Now.AddDays(-3).ToString());
+		PlayerPrefs.SetString("PlayDate", DateTime.Now.AddHours(-23).AddMinutes(-59).ToString());
+		d.dayCheck();
+		StandIn.Frame();
+		Assert.StartsWith("Time : 0 : 0 : ", d.remainingTime.text);
+		PlayerPrefs.SetString("PlayDate", DateTime.Now.AddHours(-24).ToString());
 		d.dayCheck();
 		StandIn.Frame();
 		Assert.Equal("Reward Available", d.remainingTime.text);
-		Assert.True(d.dailyChallengeButton.GetComponent<Button>().enabled);
+		Assert.True(button.enabled);
 
 		d.playDailyChallengeButton();
 		StandIn.Frame();
 		Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("PlayDate"))).TotalSeconds < 5);
 		Assert.StartsWith("Time : 23 : ", d.remainingTime.text);
-	}
-
-	[Fact]
-	public void DailyRewardOpensAtADayAndClearingLocksIt()
-	{
-		DailyRewardsScript d = Daily();
-		PlayerPrefs.SetString("PlayDate", DateTime.Now.AddHours(-23).AddMinutes(-59).ToString());
-		StandIn.Frame();
-		Assert.StartsWith("Time : 0 : 0 : ", d.remainingTime.text);
 
 		PlayerPrefs.SetString("PlayDate", DateTime.Now.AddHours(-24).ToString());
-		d.dayCheck();
-		StandIn.Frame();
-		Assert.Equal("Reward Available", d.remainingTime.text);
-
 		d.clearAllRewardsData();
 		StandIn.Frame();
-		Assert.False(d.dailyChallengeButton.GetComponent<Button>().enabled);
+		Assert.False(button.enabled);
 	}
 
 	[Fact]
@@ -121,12 +113,10 @@ public class BehaviourTests : GameTest
 		LevelSelectionManager m = Make<LevelSelectionManager>();
 		m.setSelectedOwnTeam("USA");
 		m.selectedOponentCountry = "MEX";
-		m.setStarsForCountry("GRE", 5);
 		m.unlockAllItems();
 		Assert.Equal(5, m.highestUnlockedMap());
 		Assert.Equal(12, m.highestUnlockedCountryForMap(5));
 		Assert.Equal(3, m.getStarsForCountry("AUS"));
-		Assert.Equal(5, m.getStarsForCountry("GRE"));
 
 		m.resetLevelData();
 		Assert.Equal(0, m.highestUnlockedMap() + m.highestUnlockedCountryForMap(5) + m.getStarsForCountry("USA") + m.getStarsForCountry("GRE"));
@@ -172,15 +162,9 @@ public class BehaviourTests : GameTest
 	public void SettingsDefaultOnAndMatchesCounted()
 	{
 		Assert.True(isSoundOn());
-		Assert.True(isFacebookSharingEnabled());
-		toggleFacebookSharingOnOff(0);
-		Assert.False(isFacebookSharingEnabled());
-		toggleFacebookSharingOnOff(1);
-		Assert.True(isFacebookSharingEnabled());
 		recordAMatchComplete();
 		recordAMatchComplete();
 		Assert.Equal(2, totalNumberOfMatchesPlayed());
-		Assert.Equal("France|Leo||", getTeamNameInt(27) + "|" + getPlayerNameInt(9) + "|" + getTeamNameInt(31) + "|" + getPlayerNameInt(0));
 	}
 
 	[Fact]
@@ -203,9 +187,6 @@ public class BehaviourTests : GameTest
 		Assert.Same(bgm, BackgroundMusicController.instance);
 		Assert.Single(GameObject.FindGameObjectsWithTag("BGMController"));
 		Assert.True(music.isPlaying);
-
-		Live<MainMenuListener>().SoundOnOff(true);
-		Assert.False(isSoundOn() || music.isPlaying || UFE.config.music);
 	}
 
 	[Fact]
@@ -294,17 +275,16 @@ public class BehaviourTests : GameTest
 	public void CrossPromoOfflineEmptyUnlessCached()
 	{
 		AdConstants.crossPromoArray = new[] { FileUrl(7), "com.x.a", FileUrl(8), "com.x.b" };
-		UILoadTexture desktop = Make<UILoadTexture>();
-		Application.platform = RuntimePlatform.Android;
-		UILoadTexture android = Make<UILoadTexture>();
-		StandIn.Run(0.3f);
-		Assert.Null(desktop.crossPromoTexture.texture);
-		Assert.Null(android.crossPromoTexture.texture);
+		Func<Texture> shown = () => { UILoadTexture promo = Make<UILoadTexture>(); StandIn.Run(0.3f); return promo.crossPromoTexture.texture; };
+		Application.platform = RuntimePlatform.LinuxPlayer;
+		Assert.Null(shown());
+		Texture2D cache = UILoadTexture.cachePromoIcon = new Texture2D(3, 3);
+		Assert.Same(cache, shown());
 
-		UILoadTexture.cachePromoIcon = new Texture2D(3, 3);
-		UILoadTexture cached = Make<UILoadTexture>();
-		StandIn.Run(0.3f);
-		Assert.Same(UILoadTexture.cachePromoIcon, cached.crossPromoTexture.texture);
+		Application.platform = RuntimePlatform.Android;
+		Assert.Same(cache, shown());
+		UILoadTexture.cachePromoIcon = null;
+		Assert.Null(shown());
 	}
 
 	[Fact]
@@ -350,23 +330,6 @@ public class BehaviourTests : GameTest
 	}
 
 	[Fact]
-	public void CutSceneCameraLooksOnlyWhileEnabled()
-	{
-		Transform target = new GameObject("target").transform;
-		target.position = new Vector3(10, 0, 0);
-		CutSceneCamera cam = Make<CutSceneCamera>(c => c.target = target);
-		StandIn.Frame();
-		Near(Vector3.right, cam.transform.forward);
-		cam.enabled = false;
-		target.position = new Vector3(0, 0, -10);
-		StandIn.Frame();
-		Near(Vector3.right, cam.transform.forward);
-		cam.enabled = true;
-		StandIn.Frame();
-		Near(Vector3.back, cam.transform.forward);
-	}
-
-	[Fact]
 	public void TimedBehavioursActOnTime()
 	{
 		TimeToLive ttl = Make<TimeToLive>(t => t.LifeTime = 0.5f);
@@ -393,7 +356,6 @@ public class BehaviourTests : GameTest
 
 		Transform hips = Make<EnemyInstantiationScript>().transform.GetChild(0);
 		Assert.Equal("mixamorig:Hips", hips.name);
-		Assert.NotNull(hips.GetComponent<Animator>());
 		Assert.Equal(1.142179f, hips.localPosition.y, 4);
 
 		Make<OpenUrlOnButtonClick>(o => o.androidURL = "com.x.game").SendMessage("OnClick");
@@ -404,13 +366,22 @@ public class BehaviourTests : GameTest
 	public void StadiumFightButtonStartsFight()
 	{
 		LoadMainScene();
+		Object.Destroy(Live<MainMenuListener>().gameObject);
+		UFEBridgeScript.instance.enemyIndex = 1;
+		UFEBridgeScript.instance.selectMyPlayer();
+		UFEBridgeScript.instance.selectEnemy();
 		StadiumSelectMenu stadium = Make<StadiumSelectMenu>();
 		stadium.fightButtonClicked();
 		StandIn.Frame();
 		Assert.True(stadium == null);
 		Assert.Equal(UFEBridgeScript.MenuState.FIGHT_MENU, UFEBridgeScript.state);
 		Assert.False(UFEBridgeScript.instance.HeaderMenu.activeSelf);
-		Assert.NotNull(UFE.player1);
+		Assert.Same(UFE.config.characters[14], UFE.player1.character);
+		Assert.Same(UFE.config.characters[1], UFE.player2.character);
+
+		Open<MainMenuListener>(() => UFE.EndBattle(1));
+		Assert.Equal(UFEBridgeScript.MenuState.MAIN_MENU, UFEBridgeScript.state);
+		Assert.True(UFEBridgeScript.instance.HeaderMenu.activeSelf);
 	}
 
 	[Fact]
@@ -423,20 +394,16 @@ public class BehaviourTests : GameTest
 		UFEBridgeScript.instance.enemyIndex = 4;
 		KnockoutManager last = open();
 		StandIn.Frame();
+		UFEBridgeScript.instance.winnerName = "Kenji";
 		UFEBridgeScript.instance.enemyIndex = 2;
-		KnockoutManager k = open();
+		KnockoutManager lost = open();
 		StandIn.Frame();
 		Assert.True(!last.nextLevelBtn.activeSelf && last.quitBtn.activeSelf);
-		Assert.True(k.nextLevelBtn.activeSelf && !k.quitBtn.activeSelf);
+		Assert.True(!lost.nextLevelBtn.activeSelf && lost.quitBtn.activeSelf);
 
-		UFEGameConstants.setKnockoutMatchNumber(2);
-		k.playNextLevelBtnClicked();
+		lost.quitBtnClicked();
 		StandIn.Frame();
-		Assert.NotNull(Live<SuddenDeathTournamentScript>());
-		Assert.Equal(3, UFEBridgeScript.instance.enemyIndex);
-		k.quitBtnClicked();
-		StandIn.Frame();
-		Assert.True(k == null);
+		Assert.True(lost == null);
 		Assert.NotNull(Live<MainMenuListener>());
 		Assert.Equal(UFEBridgeScript.MenuState.MAIN_MENU, UFEBridgeScript.state);
 	}

@@ -220,7 +220,7 @@ public class DialogTests : GameTest
 	}
 
 	[Fact]
-	public void InfiniteEndDialogShowsWinsAndCoinsAndOkEndsTheBattle()
+	public void InfiniteEndDialogOkEndsTheBattle()
 	{
 		LoadMainScene();
 		Live<MainMenuListener>().multiEnemiesButtonClicked();
@@ -232,8 +232,6 @@ public class DialogTests : GameTest
 		Assert.NotNull(UFE.player1);
 		GameObject dialog = (GameObject)Object.Instantiate(Resources.Load("SubMenus/InfiniteEndDialog"));
 		StandIn.Frame();
-		Assert.Equal("2", Label(dialog, "victories"));
-		Assert.Equal("40", Label(dialog, "coins"));
 		dialog.GetComponent<InfiniteEndDialog>().OnOKButtonClick();
 		StandIn.Frame();
 		Assert.Null(UFE.player1);

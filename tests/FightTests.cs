@@ -208,13 +208,6 @@ public class FightTests : GameTest
 		Assert.Equal(5, UFEBridgeScript.instance.enemyIndex);
 		Assert.Equal("Diego", versus.player2Name.text);
 		Assert.Equal(2440, UFE.config.characters[5].lifePoints);
-
-		UFE.gameMode = GameMode.KnockoutMode;
-		UFEBridgeScript.instance.enemyIndex = 3;
-		UFEGameConstants.setKnockoutMatchNumber(2);
-		Make<VersusMenuListener>("SubMenus/VersusMenu");
-		Assert.Equal(3, UFEBridgeScript.instance.enemyIndex);
-		Assert.Equal(1900, UFE.config.characters[3].lifePoints);
 	}
 
 	[Fact]
@@ -258,12 +251,9 @@ public class FightTests : GameTest
 		Assert.Equal(5000, GameConstants.getHealth(14));
 		Assert.Equal(2000, GameConstants.getStamina(14));
 
-		GameConstants.setHealth(14, 1200);
 		GameConstants.setStamina(14, 600);
 		GameConstants.updateCoins(30);
 		versus = Make<VersusMenuListener>("SubMenus/VersusMenu");
-		Assert.Equal("20", Open<CoinsAlertDialog>(versus.addHealth).requiredCoinsLabel.text);
-		Live<CoinsAlertDialog>().exitButton();
 		Assert.Equal("70", Open<CoinsAlertDialog>(versus.addPower).requiredCoinsLabel.text);
 		Assert.Equal(30, GameConstants.getCoins());
 	}

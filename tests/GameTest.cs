@@ -60,16 +60,4 @@ public abstract class GameTest : IDisposable
 		Assert.NotNull(opened);
 		return opened;
 	}
-
-	protected static string Label(GameObject root, string name)
-	{
-		return FindChild(root.transform, name).GetComponent<UnityEngine.UI.Text>().text;
-	}
-
-	static Transform FindChild(Transform t, string name)
-	{
-		if (t.name == name) return t;
-		for (int i = 0; i < t.childCount; i++) { Transform found = FindChild(t.GetChild(i), name); if (found != null) return found; }
-		return null;
-	}
 }

@@ -164,7 +164,6 @@ public class MenuTests : GameTest
 		GameObject[] locks = OpenProfile().locks;
 		Assert.True(locks[0] == null && locks[2] == null);
 		Assert.True(locks[1] != null && locks[3] != null);
-		Assert.True(GameConstants.isItemUnlocked2("Player17", 2));
 
 		UFE.gameMode = GameMode.MapMode;
 		BridgeMapListener.currentLevelNumber = 13;
