@@ -29,15 +29,11 @@ namespace Assets.Plugins.SmartLevelsMap.Scripts
 			PlayerPrefs.Save();
 		}
 
-		public static int GetStars(int number) {
-			return PlayerPrefs.GetInt(StarsKey(number), 0);
-		}
-
 		/// <summary>
 		/// Level 1 is always open; level n opens once level n-1 has stars.
 		/// </summary>
 		public static bool IsLevelLocked(int number) {
-			return number > 1 && GetStars(number - 1) == 0;
+			return number > 1 && PlayerPrefs.GetInt(StarsKey(number - 1), 0) == 0;
 		}
 
 		/// <summary>

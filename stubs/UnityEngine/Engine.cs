@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static void NextFrame(Action action) { Engine.nextFrame.Add(action); }
 		public static void BindFields(GameObject root) { Resources.Bind(root); }
 		/// <summary>Places a view given in the text prefab format in the scene: built and bound as a prefab, then woken.</summary>
-		public static GameObject Place(string name, string[] lines) { return Engine.Place(Resources.BuildPrefab(name, lines)); }
+		public static void Place(string name, string[] lines) { Engine.Place(Resources.BuildPrefab(name, lines)); }
 		public static List<GameObject> Roots
 		{
 			get { return Engine.Live().FindAll(go => go.transform.parent == null); }
@@ -198,11 +198,10 @@ namespace UnityEngine
 			return map[original];
 		}
 
-		internal static GameObject Place(GameObject root)
+		internal static void Place(GameObject root)
 		{
 			foreach (GameObject go in Subtree(root)) Register(go);
 			Activated(root);
-			return root;
 		}
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
