@@ -22,9 +22,10 @@ public class DailyRewardsScript : MonoBehaviour {
 		dayCheck();
 	}
 	public void dayCheck(){
-		// With no saved PlayDate the current time is used, so a first run waits a day. NextDate
-		// defaults to PlayDate plus one day.
+		// With no saved PlayDate the current time is used and saved, so a first run waits a day
+		// from then. NextDate defaults to PlayDate plus one day.
 		stringDate = PlayerPrefs.GetString("PlayDate", DateTime.Now.ToString());
+		PlayerPrefs.SetString("PlayDate", stringDate);
 		stringNextDate=PlayerPrefs.GetString("NextDate", DateTime.Parse(stringDate).AddDays(1).ToString());
 		nextDate = DateTime.Parse(stringNextDate);
 		oldDate = DateTime.Parse(stringDate);

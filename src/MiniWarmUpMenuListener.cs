@@ -14,6 +14,8 @@ public class MiniWarmUpMenuListener : MonoBehaviour
 
 	public static  MiniWarmUpMenuListener Share;
 	private Camera mainCamera;
+	// Kept for StartGame, as CFButtons is: a tag lookup finds no inactive object.
+	private GameObject totalNOofWins;
 
 	void Awake()
 	{
@@ -30,9 +32,10 @@ public class MiniWarmUpMenuListener : MonoBehaviour
             GameConstants.CFButtons.SetActive(false);
         }
 
-		if(GameObject.FindGameObjectWithTag("totalNOofWins")!=null)
+		totalNOofWins = GameObject.FindGameObjectWithTag("totalNOofWins");
+		if(totalNOofWins!=null)
 		{
-			GameObject.FindGameObjectWithTag("totalNOofWins").SetActive(false);
+			totalNOofWins.SetActive(false);
 		}
 
 
@@ -72,9 +75,9 @@ public class MiniWarmUpMenuListener : MonoBehaviour
 		{
 			GameConstants.CFButtons.SetActive(true);
 		}
-		if(GameObject.FindGameObjectWithTag("totalNOofWins")!=null)
+		if(totalNOofWins!=null)
 		{
-			GameObject.FindGameObjectWithTag("totalNOofWins").SetActive(true);
+			totalNOofWins.SetActive(true);
 		}
 		// Destroys the whole menu root, not just this component.
 		Destroy(transform.root.gameObject);

@@ -33,8 +33,9 @@ public class PauseMenuListener : MonoBehaviour {
 	// instantitatin the alert dialog box to border the player is sure to quit the match ohce
 	public void EndMatchButtonClicked(){
 
-		// The handler is removed in OnDestroy, so the static event keeps no handler of a destroyed
-		// menu.
+		// Removed first, so a second press adds no second handler; the handler is removed in
+		// OnDestroy, so the static event keeps no handler of a destroyed menu.
+		AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
 		AlertDialogManager.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
 
 		AlertDialogManager.descriptionText = "quitting match will result in loss of match?";

@@ -66,6 +66,8 @@ public class BehaviourTests : GameTest
 		StandIn.Frame();
 		Assert.StartsWith("Time : 23 : 59 : ", d.remainingTime.text);
 		Assert.False(button.enabled);
+		// The first start is saved, so the next launch goes on waiting from it.
+		Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("PlayDate"))).TotalSeconds < 5);
 
 		PlayerPrefs.SetString("PlayDate", DateTime.Now.AddHours(-23).AddMinutes(-59).ToString());
 		d.dayCheck();

@@ -91,15 +91,17 @@ public class DialogTests : GameTest
 		Assert.Null(Live<PauseMenuListener>());
 
 		GameConstants.mode = GameConstants.GameMode.QUICK;
-		Make<PauseMenuListener>().EndMatchButtonClicked();
+		PauseMenuListener pause = Make<PauseMenuListener>();
+		pause.EndMatchButtonClicked();
+		pause.EndMatchButtonClicked();
 		StandIn.Frame();
 		AlertDialogManager alert = Live<AlertDialogManager>();
 		Assert.Equal("quitting match will result in loss of match?", alert.descriptionLabel.text);
 		alert.okButtonClicked();
 		StandIn.Frame();
 		Assert.Null(Live<PauseMenuListener>());
-		Assert.Null(Live<AlertDialogManager>());
-		Assert.True(RootNamed("QuickMatchEndMenuManager(Clone)"));
+		Assert.Single(StandIn.Roots, r => r.name == "AlertDialog(Clone)");
+		Assert.Single(StandIn.Roots, r => r.name == "QuickMatchEndMenuManager(Clone)");
 	}
 
 	[Fact]

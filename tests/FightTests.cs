@@ -155,12 +155,16 @@ public class FightTests : GameTest
 		StandIn.Frame();
 		Assert.Null(Live<MainMenuListener>());
 		Assert.Same(UFE.config.characters[2], UFE.player2.character);
+		GameObject wins = new GameObject("wins");
+		wins.tag = "totalNOofWins";
 		for (int win = 1; win <= 2; win++)
 		{
 			Open<MiniWarmUpMenuListener>(() => UFE.EndBattle(1));
 			Assert.Same(UFE.config.characters[2 + win], UFE.player2.character);
+			Assert.False(wins.activeSelf);
 			StandIn.Run(5.4f);
 			Assert.Null(Live<MiniWarmUpMenuListener>());
+			Assert.True(wins.activeSelf);
 		}
 		InfiniteEndDialog end = Open<InfiniteEndDialog>(() => UFE.EndBattle(2));
 		Assert.NotNull(Live<MainMenuListener>());
