@@ -103,7 +103,7 @@ public class MainMenuListener : MonoBehaviour {
 
 		    // The banner is shown only under the same flag that controls hiding it when the
 		    // infinite-enemies mode starts.
-		    if(AdConstants.shouldBannerShowInMatch==1)
+		    if(AdConstants.shouldBannerShowInMatch==1 && curtainController!=null)
 		    GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowBannerAd();
 
          

@@ -87,9 +87,7 @@ public class SoundEffectManager : MonoBehaviour {
 
 	public void stopHeartBeatSound()
 	{
-		if (ControllerScript.isSoundOn()) {
-			heartBeatSound.Stop();
-		}
+		heartBeatSound.Stop();
 	}
 
 	public void playPlayerDeathSound()

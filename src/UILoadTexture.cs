@@ -73,9 +73,11 @@ public class UILoadTexture : MonoBehaviour {
 					tex = new Texture2D (4, 4, TextureFormat.DXT1, false);
 					using (WWW www = new WWW (url)) {
 						yield return www;
-						www.LoadImageIntoTexture (tex);
-						crossPromoTexture.texture = tex;
-						cachePromoIcon = tex;
+						if (string.IsNullOrEmpty (www.error)) {
+							www.LoadImageIntoTexture (tex);
+							crossPromoTexture.texture = tex;
+							cachePromoIcon = tex;
+						}
 					}
 				} else {
 					Debug.Log ("no url found");
@@ -96,9 +98,11 @@ public class UILoadTexture : MonoBehaviour {
 					tex = new Texture2D (4, 4, TextureFormat.DXT1, false);
 					using (WWW www = new WWW (url)) {
 						yield return www;
-						www.LoadImageIntoTexture (tex);
-						crossPromoTexture.texture = tex;
-						cachePromoIcon = tex;
+						if (string.IsNullOrEmpty (www.error)) {
+							www.LoadImageIntoTexture (tex);
+							crossPromoTexture.texture = tex;
+							cachePromoIcon = tex;
+						}
 					}
 				} else {
 					Debug.Log ("no url found");

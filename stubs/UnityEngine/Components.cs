@@ -93,6 +93,7 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public byte[] bytes { get; } = new byte[0];
+		public string error { get; }
 		// The download is done when the constructor returns.
 		public override bool keepWaiting { get { return false; } }
 
@@ -103,7 +104,7 @@ namespace UnityEngine
 				Uri uri = new Uri(url);
 				bytes = uri.IsFile ? File.ReadAllBytes(uri.LocalPath) : client.GetByteArrayAsync(uri).GetAwaiter().GetResult();
 			}
-			catch (Exception e) { Debug.LogError("WWW " + url + ": " + e.Message); }
+			catch (Exception e) { error = e.Message; Debug.LogError("WWW " + url + ": " + e.Message); }
 		}
 
 		public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(bytes); }
