@@ -49,9 +49,9 @@ public class DailyRewardsScript : MonoBehaviour {
 	public void playDailyChallengeButton(){
 		Debug.Log("Challenge Accepted : " + challengeAccepted);
 		string name = "DailyBonus";
-		Dictionary<string,object> ss = new Dictionary<string, object>();
-		ss.Add("DailyBonus_"," Given");
-		Analytics.CustomEvent(name, ss);
+		Dictionary<string,object> CustomParams = new Dictionary<string, object>();
+		CustomParams.Add("DailyBonus_"," Given");
+		Analytics.CustomEvent(name, CustomParams);
 		challengeAccepted = true;
 		if(challengeAccepted){
 			// Stores the time of the last LateUpdate. NextDate is never written here, so dayCheck

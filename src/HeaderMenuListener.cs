@@ -12,7 +12,7 @@ public class HeaderMenuListener : MonoBehaviour {
 
     public Image PlayerAvatar;
     public Sprite[] PlayerAvatarArray;
-    private int PLayerAvatarNumber;
+    private int PlayerAvatarNumber;
 
 	public GameObject back;
     public GameObject Youtube;
@@ -40,8 +40,8 @@ public class HeaderMenuListener : MonoBehaviour {
 
         // Saved player ids start at 14, so subtracting 13 gives a 1-based avatar and prefab
         // number, e.g. 14 -> 1.
-        PLayerAvatarNumber = GameConstants.getCurrentPlayer() - 13;
-        PlayerAvatar.sprite = Resources.Load<Sprite>("CharacterAvatar/" + PLayerAvatarNumber);
+        PlayerAvatarNumber = GameConstants.getCurrentPlayer() - 13;
+        PlayerAvatar.sprite = Resources.Load<Sprite>("CharacterAvatar/" + PlayerAvatarNumber);
       
 	}
 	

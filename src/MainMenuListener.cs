@@ -57,9 +57,9 @@ public class MainMenuListener : MonoBehaviour {
 
 
 
-		GameObject curtainController=GameObject.FindGameObjectWithTag("UI");
+		GameObject adObject=GameObject.FindGameObjectWithTag("UI");
 
-		if(curtainController!=null)
+		if(adObject!=null)
 		{
 			// On the first run the main-menu ad state is not triggered.
 			if (!GameConstants.isfirstTime)
@@ -103,7 +103,7 @@ public class MainMenuListener : MonoBehaviour {
 
 		    // The banner is shown only under the same flag that controls hiding it when the
 		    // infinite-enemies mode starts.
-		    if(AdConstants.shouldBannerShowInMatch==1 && curtainController!=null)
+		    if(AdConstants.shouldBannerShowInMatch==1 && adObject!=null)
 		    GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowBannerAd();
 
          
@@ -151,14 +151,14 @@ public class MainMenuListener : MonoBehaviour {
 
    
 
-    public void SoundOnOff(bool Enalble)
+    public void SoundOnOff(bool enable)
     {
         // The toggle is shown inverted (isOn = !music in Start), so isOn true means sound off. The
         // value is flipped back here before being applied.
-        Enalble = !Enalble;
-        UFE.SetSoundFX(Enalble);
-        UFE.SetMusic(Enalble);
-        ControllerScript.toggleSoundOnOff(Enalble);
+        enable = !enable;
+        UFE.SetSoundFX(enable);
+        UFE.SetMusic(enable);
+        ControllerScript.toggleSoundOnOff(enable);
     }
 	
 	public void exitButton()
@@ -238,9 +238,9 @@ public class MainMenuListener : MonoBehaviour {
 
 	public void WatchVideoAdsClicked()
 	{
-		GameObject curtainController=GameObject.FindGameObjectWithTag("UI");
+		GameObject adObject=GameObject.FindGameObjectWithTag("UI");
 
-		if(curtainController!=null)
+		if(adObject!=null)
 		{
 	     
 		     AdConstants.currentState = AdConstants.States.OnRewarded;

@@ -143,16 +143,16 @@ public class UILoadTexture : MonoBehaviour {
 	/// Walks every installed package through JNI and compares names exactly; works only on Android.
 	/// </summary>
 	static bool checkPackageAppIsPresent(string package) {
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 		AndroidJavaObject appList= packageManager.Call<AndroidJavaObject>("getInstalledPackages",0);
 		
-		int num = appList.Call<int>("size");
-		for(int i = 0; i < num; i++) {
+		int packageCount = appList.Call<int>("size");
+		for(int i = 0; i < packageCount; i++) {
 			AndroidJavaObject appInfo =appList.Call<AndroidJavaObject>("get",i);
-			string packageNew = appInfo.Get<string>("packageName");
-			if(packageNew.CompareTo(package) == 0) {
+			string installedPackage = appInfo.Get<string>("packageName");
+			if(installedPackage.CompareTo(package) == 0) {
 				return true;			
 			}
 		}

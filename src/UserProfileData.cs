@@ -39,7 +39,7 @@ public class UserProfileData : MonoBehaviour {
         HAIR_MENU
     };
 
-    private string name;
+    private string playerName;
     private int age;
     public GameObject arrow;
 
@@ -146,10 +146,10 @@ public class UserProfileData : MonoBehaviour {
 	}
 	public void okBtnClicked()
 	{
-		name = nameLabel.text;
+		playerName = nameLabel.text;
         if (nameLabel.text != string.Empty)
         {
-            PlayerPrefs.SetString("playerName", name);
+            PlayerPrefs.SetString("playerName", playerName);
         }
         else
         {

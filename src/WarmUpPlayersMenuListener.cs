@@ -43,11 +43,11 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
 		// Levels 0 to 9 map two levels to each stage: level 7 gives 7/2 + 1 = 4. From level 10 on,
 		// Range(1, 6) picks stage 1 to 5.
 		if (GameConstants.MapLevelNo < 10) {
-			int num = GameConstants.MapLevelNo / 2 + 1;
-			playerStage = Instantiate (Resources.Load ("Patch/Stage" + num)) as GameObject;
+			int stageNumber = GameConstants.MapLevelNo / 2 + 1;
+			playerStage = Instantiate (Resources.Load ("Patch/Stage" + stageNumber)) as GameObject;
 		} else {
-			int num =Random.Range (1, 6);
-			playerStage = Instantiate (Resources.Load ("Patch/Stage" +num)) as GameObject;
+			int stageNumber =Random.Range (1, 6);
+			playerStage = Instantiate (Resources.Load ("Patch/Stage" +stageNumber)) as GameObject;
 
 		}
 		// Both fighters are scaled up three times and placed facing each other for the close-up

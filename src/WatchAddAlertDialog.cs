@@ -30,11 +30,11 @@ public class WatchAddAlertDialog : MonoBehaviour
     public void UnlockNextLevelAdds()
     {
         GameConstants.LevelUnlockButton = true;
-        GameObject applic = GameObject.FindGameObjectWithTag("UI");
+        GameObject adObject = GameObject.FindGameObjectWithTag("UI");
 
         // With no object tagged UI no ad is requested, but the dialog still closes and the flag
         // stays set.
-        if (applic != null)
+        if (adObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();

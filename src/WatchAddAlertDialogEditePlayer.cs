@@ -28,9 +28,9 @@ public class WatchAddAlertDialogEditePlayer :MonoBehaviour
         // Set before the ad request so the reward is taken as a character unlock.
         GameConstants.CharacterUnlockButton = true;
 
-        GameObject applic = GameObject.FindGameObjectWithTag("UI");
+        GameObject adObject = GameObject.FindGameObjectWithTag("UI");
 
-        if (applic != null)
+        if (adObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
