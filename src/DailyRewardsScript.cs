@@ -48,17 +48,15 @@ public class DailyRewardsScript : MonoBehaviour {
 	}
 	public void playDailyChallengeButton(){
 		Debug.Log("Challenge Accepted : " + challengeAccepted);
-		string name = "DailyBonus";
 		Dictionary<string,object> CustomParams = new Dictionary<string, object>();
 		CustomParams.Add("DailyBonus_"," Given");
-		Analytics.CustomEvent(name, CustomParams);
+		Analytics.CustomEvent("DailyBonus", CustomParams);
 		challengeAccepted = true;
 		if(challengeAccepted){
 			// Stores the time of the last LateUpdate. NextDate is never written here, so dayCheck
 			// recomputes it as this date plus one day. Both write and parse use the current
 			// culture's date format.
-			string stringDate = System.Convert.ToString(newDate);
-			PlayerPrefs.SetString("PlayDate", stringDate);
+			PlayerPrefs.SetString("PlayDate", System.Convert.ToString(newDate));
 		}
 		dayCheck();
 	}

@@ -32,7 +32,7 @@ public class HeaderMenuListener : MonoBehaviour {
 		ControllerScript.team1 = GameConstants.mySelectedTeam;
 		updateCoins();
 		coinsLabel.text = string.Empty + GameConstants.getCoins();
-		playerName.text =GameConstants.getPlayerName ().ToString();
+		playerName.text =GameConstants.getPlayerName ();
 		// Writes the profile name into the current character's config entry so the fight uses it.
 		UFE.config.characters [GameConstants.getCurrentPlayer ()].characterName= playerName.text;
         Debug.Log("character name");
@@ -53,7 +53,7 @@ public class HeaderMenuListener : MonoBehaviour {
 	public void updateCoins()
 	{
 		coinsLabel.text = string.Empty + GameConstants.getCoins();
-		playerName.text = GameConstants.getPlayerName().ToString();
+		playerName.text = GameConstants.getPlayerName();
         Debug.Log("character name start");
         UFE.config.characters [GameConstants.getCurrentPlayer ()].characterName= playerName.text;
 	}

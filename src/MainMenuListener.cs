@@ -119,7 +119,7 @@ public class MainMenuListener : MonoBehaviour {
         Debug.Log("............. belt number " + GameConstants.getBelt());
 
          
-         playerName.text = GameConstants.getPlayerName().ToString();
+         playerName.text = GameConstants.getPlayerName();
 		 Debug.Log("............. AdConstants.shoudDisplayAds () " + AdConstants.shoudDisplayAds());
 		 if(!AdConstants.shoudDisplayAds())
 		 {
@@ -272,7 +272,7 @@ public class MainMenuListener : MonoBehaviour {
 	
 	public void updateCoins()
 	{
-		playerName.text = GameConstants.getPlayerName().ToString();
+		playerName.text = GameConstants.getPlayerName();
 
 		i = GameConstants.getCurrentPlayer() - 13;
 
@@ -358,14 +358,13 @@ public class MainMenuListener : MonoBehaviour {
 		 UFEBridgeScript.instance.HeaderMenu.SetActive(false);
 
 
-		 string myEvent = "InfiniteEnemies";
 
 		
 
 		Dictionary<string, object> CustomParams = new Dictionary<string, object>();
 		// The reported level is always 1 at the start of the run.
 		CustomParams.Add ("InfiniteEnemieslevel", 1);
-		Analytics.CustomEvent(myEvent, CustomParams);
+		Analytics.CustomEvent("InfiniteEnemies", CustomParams);
 
 
 
@@ -381,12 +380,11 @@ public class MainMenuListener : MonoBehaviour {
             Destroy(stage);
         }
 
-        int currentStage = 0;
         // The integer Random.Range excludes its upper bound, so this picks 1, 2 or 3 and loads
         // Stage1 to Stage3.
-        currentStage = Random.Range(1, 4);
+        int currentStage = Random.Range(1, 4);
       
-        GameObject BG = Instantiate(Resources.Load("Patch/Stage" + currentStage)) as GameObject;
+        Instantiate(Resources.Load("Patch/Stage" + currentStage));
 
 
     }  

@@ -55,7 +55,7 @@ public class UnlockRewardAfterMatch : MonoBehaviour {
         }
         if (LevelNumber > 10 && LevelNumber <= 15)
         {
-            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 4); ;
+            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 4);
         }
         if (LevelNumber > 15 && LevelNumber <= 20)
         {
@@ -63,11 +63,11 @@ public class UnlockRewardAfterMatch : MonoBehaviour {
         }
         if (LevelNumber > 20 && LevelNumber <= 25)
         {
-            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 6); ;
+            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 6);
         }
         if (LevelNumber > 25 && LevelNumber <= 30)
         {
-            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 7); ;
+            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 7);
         }
         if (LevelNumber > 30 && LevelNumber <= 35)
         {
@@ -75,15 +75,15 @@ public class UnlockRewardAfterMatch : MonoBehaviour {
         }
         if (LevelNumber > 35 && LevelNumber <= 40)
         {
-            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 9); ;
+            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 9);
         }
         if (LevelNumber > 40 && LevelNumber <= 45)
         {
-            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 10); ;
+            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 10);
         }
         if (LevelNumber > 45 && LevelNumber <= 50)
         {
-            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 11); ;
+            CharacterImage.sprite = Resources.Load<Sprite>("CharacterHalfBody/" + 11);
         }
         // Every fifth level unlocks a character, e.g. level 5 gives Player15 and level 10 gives
         // Player16; level 0 also matches and gives Player14.

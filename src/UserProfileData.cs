@@ -64,7 +64,7 @@ public class UserProfileData : MonoBehaviour {
 	void Start () {
 
         // A value of 1 hides the banner while this screen is open.
-        if ((int)AdConstants.shouldBannerShowInMatch == 1)
+        if (AdConstants.shouldBannerShowInMatch == 1)
         {
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();
         }
@@ -110,8 +110,7 @@ public class UserProfileData : MonoBehaviour {
         // Converts the saved id (14 and up) to the 1-based prefab number under Players/.
         int Menuplayer = GameConstants.getCurrentPlayer() - 13;
 
-        GameObject PlayerIns = Instantiate(Resources.Load("Players/"+ Menuplayer)) as GameObject;
-        Player = PlayerIns;
+        Player = Instantiate(Resources.Load("Players/"+ Menuplayer)) as GameObject;
         Player.transform.parent = PlayerPostion.transform;
         Player.transform.localPosition = new Vector3(0, 0, 0);
         // The large scale matches the UI canvas units the model is shown in.
@@ -195,8 +194,7 @@ public class UserProfileData : MonoBehaviour {
         Destroy(Player.gameObject);
 
 
-        GameObject PlayerIns = Instantiate(Resources.Load("Players/" + buttonNumber)) as GameObject;
-        Player = PlayerIns;
+        Player = Instantiate(Resources.Load("Players/" + buttonNumber)) as GameObject;
         Player.transform.parent = PlayerPostion.transform;
         Player.transform.localPosition = new Vector3(0, 0, 0);
         Player.transform.localScale = new Vector3(1300, 1300, 1300);

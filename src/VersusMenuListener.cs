@@ -168,7 +168,7 @@ public class VersusMenuListener : MonoBehaviour
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
 			GameConstants.isfirstTime = false;
 		}
-		GameObject warmUpPlayersMenu = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+		Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
 		Destroy(transform.root.gameObject);
 	}
 
