@@ -91,7 +91,7 @@ public class MainMenuListener : MonoBehaviour {
 
         	Player=Instantiate (Resources.Load ("Players/" + i)) as GameObject;
 			Player.transform.parent = PlayerPostion.transform;
-			Player.transform.localPosition = new Vector3 (0f,0f,0f);
+			Player.transform.localPosition = Vector3.zero;
 			Player.transform.localScale = new Vector3(1200,1200,1200);
 
 			Animator anim = Player.GetComponent<Animator>();

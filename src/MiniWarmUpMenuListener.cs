@@ -55,7 +55,7 @@ public class MiniWarmUpMenuListener : MonoBehaviour
 		// named by each index in use.
 		Player= Instantiate(Resources.Load("Players/"+UFEBridgeScript.instance.enemyIndex)) as GameObject;
 		Player.transform.parent = PlayerPosition.transform;
-		Player.transform.localPosition = new Vector3(0,0,0);
+		Player.transform.localPosition = Vector3.zero;
 		Player.transform.localRotation = Quaternion.Euler(0,-270,0);
 		iTween.MoveTo(Player.gameObject,iTween.Hash("y",0f,"time",0.8f));
 		Animator Anim = Player.GetComponent<Animator>();

@@ -112,7 +112,7 @@ public class UserProfileData : MonoBehaviour {
 
         Player = Instantiate(Resources.Load("Players/"+ Menuplayer)) as GameObject;
         Player.transform.parent = PlayerPostion.transform;
-        Player.transform.localPosition = new Vector3(0, 0, 0);
+        Player.transform.localPosition = Vector3.zero;
         // The large scale matches the UI canvas units the model is shown in.
         Player.transform.localScale = new Vector3(1200, 1200, 1200);
 
@@ -196,7 +196,7 @@ public class UserProfileData : MonoBehaviour {
 
         Player = Instantiate(Resources.Load("Players/" + buttonNumber)) as GameObject;
         Player.transform.parent = PlayerPostion.transform;
-        Player.transform.localPosition = new Vector3(0, 0, 0);
+        Player.transform.localPosition = Vector3.zero;
         Player.transform.localScale = new Vector3(1300, 1300, 1300);
 
         StatusBg.SetActive(false);
