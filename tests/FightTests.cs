@@ -262,7 +262,7 @@ public class FightTests : GameTest
 		Assert.Equal(30, GameConstants.getCoins());
 	}
 
-	// DESIGN 9.4: the ladder's alert handler goes with the ladder.
+	// The ladder's alert handler goes with the ladder.
 	[Fact]
 	public void AfterPlayAgainALaterAlertLeavesTheKnockoutProgressAndOpensNoMainMenu()
 	{

@@ -109,7 +109,7 @@ public class MenuTests : GameTest
 		Assert.True(GameConstants.isItemUnlocked("Player16"));
 		Assert.True(profile.locks[2] == null);
 		Assert.Null(Live<WatchAddAlertDialogEditePlayer>());
-		// DESIGN 9.2: the slider reads the key the ad wrote.
+		// The slider reads the key the ad wrote.
 		Assert.Equal(1f, dialog.TotalAdds.value);
 		Assert.Equal("0", dialog.NumberOfAdds.text);
 		Assert.Equal(50, GameConstants.getCoins());
@@ -120,7 +120,7 @@ public class MenuTests : GameTest
 		Assert.NotNull(Live<MainMenuListener>());
 	}
 
-	// DESIGN 9.1: the profile opened from the main menu has no MainMenu object to refresh.
+	// The profile opened from the main menu has no MainMenu object to refresh.
 	[Fact]
 	public void ProfileFromTheMainMenuRefusesAPurchaseWithoutCoinsAndClearsItsStatus()
 	{
